@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace MIROVIA.CalriNex.QuickPass
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Utility.InitSetting();
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new MainForm());
+       }
+	  }
+}
