@@ -118,7 +118,11 @@ namespace CalriNex.Converter
 
         private void buttonReset_Click(object sender, RoutedEventArgs e)
         {
-
+            // The caller's levels are untouched until OK, so rebuilding the rows from them
+            // restores what the window opened with.
+            listToleranceShow.Clear();
+            GetToleranceList();
+            dataGridLODList.Items.Refresh();
         }
 
         private void buttonOK_Click(object sender, RoutedEventArgs e)
