@@ -96,10 +96,12 @@ namespace CalriNex.Converter
 					item.FileType = fileInfo.Extension;
 
 					// A numeric extension is treated as a numbered copy, and the type comes from
-					// the dot before it: "gear.prt.3" gives ".prt".
+					// the dot before it: "gear.prt.3" gives ".prt"; "gear.3" keeps ".3".
 					if (StrIsInt(item.FileType)) {
 						var tmp = item.Name.Substring(0, item.Name.LastIndexOf("."));
-						item.FileType = tmp.Substring(tmp.LastIndexOf("."));
+						if (tmp.Contains(".")) {
+							item.FileType = tmp.Substring(tmp.LastIndexOf("."));
+						}
 					}
 					
 					// Bytes are shown in MB to two decimals, so 3,145,728 bytes gives "3.00M".
@@ -229,13 +231,16 @@ namespace CalriNex.Converter
 
 					if (StrIsInt(item.FileType)) {
 						var tmp = item.Name.Substring(0, item.Name.LastIndexOf("."));
-						item.FileType = tmp.Substring(tmp.LastIndexOf("."));
+						if (tmp.Contains(".")) {
+							item.FileType = tmp.Substring(tmp.LastIndexOf("."));
+						}
 
 					}
 					
-					item.FileSize = (Convert.ToDouble(fileInfo.Length) / 1024 / 1024).ToString("f2") + "M";
+					// A dropped folder has no length and is rejected like any other non-CAD item.
+					item.FileSize = fileInfo.Exists ? (Convert.ToDouble(fileInfo.Length) / 1024 / 1024).ToString("f2") + "M" : "";
 					
-					if (IsCadFile(item.FileType)) {
+					if (fileInfo.Exists && IsCadFile(item.FileType)) {
 						this.listBox.Items.Add(item);
 						tmpList.Add(item);
 					} else {

@@ -186,6 +186,7 @@ namespace CalriNex.Converter
             // "1"); if the key is absent the value is treated as "".
             RegistryKey netdotver = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v3.5");
             String retdotver = netdotver == null ? "" : System.Convert.ToString(netdotver.GetValue("Install"));
+            if (netdotver != null) netdotver.Close();
             if (retdotver != "1")
             {
                 MessageBox.Show(FindResource("nofile").ToString(), FindResource("warning").ToString(), MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -206,6 +207,7 @@ namespace CalriNex.Converter
             // and Upload behave identically.
             RegistryKey netdotver = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v3.5");
             String retdotver = netdotver == null ? "" : System.Convert.ToString(netdotver.GetValue("Install"));
+            if (netdotver != null) netdotver.Close();
             if (retdotver != "1")
             {
                 MessageBox.Show(FindResource("nofile").ToString(), FindResource("warning").ToString(), MessageBoxButton.OK, MessageBoxImage.Warning);
