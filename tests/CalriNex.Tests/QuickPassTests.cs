@@ -64,12 +64,12 @@ namespace CalriNex.Tests
             Directory.CreateDirectory(Path.Combine(space, "docs"));
             File.WriteAllText(Path.Combine(space, "a.SVL"), "svl");
             File.WriteAllText(Path.Combine(space, "b.dwg"), "dwg");
-            File.WriteAllText(Path.Combine(space, "c.txt"), "txt");
+            File.WriteAllText(Path.Combine(space, "c.zip"), "zip");
             File.WriteAllText(Path.Combine(space, "models", "gear.step"), "step");
             MySpaceForm form = new MySpaceForm();
             form.Show();
             ListView list = QuickPassFixture.Get<ListView>(form, "SpacelistView");
-            Assert.Equal(new[] { "docs:0", "models:0", "a.SVL:1", "b.dwg:6", "c.txt:8" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.ImageIndex));
+            Assert.Equal(new[] { "docs:0", "models:0", "a.SVL:1", "b.dwg:6", "c.zip:9" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.ImageIndex));
 
             list.Items[1].Selected = true;
             QuickPassFixture.Call(form, "SpacelistView_DoubleClick", list, EventArgs.Empty);

@@ -118,6 +118,7 @@ namespace QualityToolsManager.Common
 			// form is not visible.
 			this.SetProgressInfo(new ProgressInfo("总体执行内容", 0, 0));
 			this.Hide();
+			this.EnableClosed = false;
 		}
 		#endregion
 		#region Windows 窗体设计器生成的代码

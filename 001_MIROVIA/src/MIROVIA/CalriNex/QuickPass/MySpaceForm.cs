@@ -114,7 +114,7 @@ namespace MIROVIA.CalriNex.QuickPass
                 }
                 else
                 {
-                    lvi.ImageIndex = 8;
+                    lvi.ImageIndex = 9;
                     
                 }
                 #endregion
@@ -171,7 +171,7 @@ namespace MIROVIA.CalriNex.QuickPass
                 {
                     if (SpacelistView.SelectedItems[0].ImageIndex != 0)
                     {
-                        contextMenuStrip1.Show(this, e.Location);
+                        contextMenuStrip1.Show(SpacelistView, e.Location);
                     }
                 }
             }
@@ -225,10 +225,11 @@ namespace MIROVIA.CalriNex.QuickPass
             request.Timeout = 2000;
             request.Method = "GET";
             request.UserAgent = userAgent;
-            System.IO.StreamReader loStreamReader = new System.IO.StreamReader(((System.Net.HttpWebResponse)request.GetResponse()).GetResponseStream(), Encoding.UTF8);
-            string content = loStreamReader.ReadToEnd();
-            loStreamReader.Close();
-            return content;
+            using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse())
+            using (System.IO.StreamReader loStreamReader = new System.IO.StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                return loStreamReader.ReadToEnd();
+            }
         }
 
         private void SpaceDownlistView_SelectedIndexChanged(object sender, EventArgs e)

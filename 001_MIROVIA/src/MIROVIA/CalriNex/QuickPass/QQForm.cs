@@ -57,6 +57,7 @@ namespace MIROVIA.CalriNex.QuickPass
             else
             {
                 MessageBox.Show(loginJson.FailureMsg);
+                return;
             }
 
             if (loginUser.nickname != null && loginUser.figureurl != "")
