@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Runtime.Serialization.Json;
@@ -63,14 +64,11 @@ namespace MIROVIA.CalriNex.QuickPass
         public string nickname { get; set; }
         public string figureurl { get; set; }
     }
-}
 
-namespace MIROVIA.CalriNex.QuickPass
-{
     public class UserSpaceJson : ResponseJson
     {
-        public System.Collections.Generic.List<SpaceFoldersJson> folders { get; set; }
-        public System.Collections.Generic.List<SpaceFilesJson> files { get; set; }
+        public List<SpaceFoldersJson> folders { get; set; }
+        public List<SpaceFilesJson> files { get; set; }
     }
 
     public class SpaceFoldersJson
