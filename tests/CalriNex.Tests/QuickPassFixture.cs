@@ -53,7 +53,7 @@ namespace CalriNex.Tests
         /// </summary>
         public string Login(string unionId)
         {
-            LoginJson json = JsonHelper.ParseFromJson<LoginJson>(PostData.HttpPost(Utility.GetTestSerPath() + "login",
+            LoginJson json = JsonHelper.ParseFromJson<LoginJson>(PostData.HttpPost(Utility.GetServerPath() + "login",
                 "type=qq&union_id=" + unionId + "&device_type=PC&device_id=" + new computer().GetMacAddress() + "&nick_name=n&image=i"));
             LoginUserGlobal.OnlineId = json.onlineid;
             return json.onlineid;

@@ -43,7 +43,7 @@ namespace CalriNex.Tests
         public void LoginGivesOnlineIdAndRecordsUser()
         {
             Assert.False(string.IsNullOrEmpty(fixture.Login("login")));
-            LoginJson refused = JsonHelper.ParseFromJson<LoginJson>(PostData.HttpPost(Utility.GetTestSerPath() + "login", "type=qq&device_type=PC"));
+            LoginJson refused = JsonHelper.ParseFromJson<LoginJson>(PostData.HttpPost(Utility.GetServerPath() + "login", "type=qq&device_type=PC"));
             Assert.Equal("1", refused.ResponseFlag);
             Assert.False(string.IsNullOrEmpty(refused.FailureMsg));
 
@@ -85,7 +85,7 @@ namespace CalriNex.Tests
         {
             string onlineId = fixture.Login("download");
             File.WriteAllText(Path.Combine(fixture.Space("download"), "part 1.stl"), "solid");
-            UserSpaceJson content = JsonHelper.ParseFromJson<UserSpaceJson>(PostData.HttpPost(Utility.GetTestSerPath() + "space/getFolderContent", "online_id=" + onlineId + "&parent_folder_id=0"));
+            UserSpaceJson content = JsonHelper.ParseFromJson<UserSpaceJson>(PostData.HttpPost(Utility.GetServerPath() + "space/getFolderContent", "online_id=" + onlineId + "&parent_folder_id=0"));
             SpaceFilesJson file = content.files.Single();
             string target = Path.Combine(fixture.Data, "downloads");
             Directory.CreateDirectory(target);

@@ -8,8 +8,8 @@ namespace MIROVIA.CalriNex.QuickPass
 {
     public partial class MySpaceForm : Form
     {
-        string CurOnlinId = LoginUserGlobal.OnlineId;
-        List<string> PreParenIdList = new List<string>();
+        string CurOnlineId = LoginUserGlobal.OnlineId;
+        List<string> PreParentIdList = new List<string>();
         public MySpaceForm()
         {
             InitializeComponent();
@@ -39,9 +39,9 @@ namespace MIROVIA.CalriNex.QuickPass
         {
             SpacelistView.Items.Clear();
             //获取内容
-            string url = Utility.GetTestSerPath() + "space/getFolderContent";
+            string url = Utility.GetServerPath() + "space/getFolderContent";
             string strParam = string.Format("online_id={0}&parent_folder_id={1}",
-                Uri.EscapeDataString(CurOnlinId ?? string.Empty),
+                Uri.EscapeDataString(CurOnlineId ?? string.Empty),
                 Uri.EscapeDataString(parentId ?? string.Empty));
             string result = PostData.HttpPost(url, strParam);
             UserSpaceJson json = JsonHelper.ParseFromJson<UserSpaceJson>(result);
@@ -52,10 +52,10 @@ namespace MIROVIA.CalriNex.QuickPass
                 {
                     this.ShowFolders(folderList);
                 }
-                List<SpaceFilesJson> pupilList = json.files;
-                if (pupilList != null)
+                List<SpaceFilesJson> fileList = json.files;
+                if (fileList != null)
                 {
-                    this.ShowFiles(pupilList,SpacelistView);
+                    this.ShowFiles(fileList,SpacelistView);
                 }
             }
             else
@@ -144,23 +144,23 @@ namespace MIROVIA.CalriNex.QuickPass
         private void SpacelistView_DoubleClick(object sender, EventArgs e)
         {
 
-            ListView listview2 = (ListView)sender;
+            ListView listView = (ListView)sender;
 
-            if (listview2.SelectedItems[0].ImageIndex == 0)
+            if (listView.SelectedItems[0].ImageIndex == 0)
             {
-                SpaceFoldersJson oFolderJson = (SpaceFoldersJson)listview2.SelectedItems[0].Tag;
+                SpaceFoldersJson oFolderJson = (SpaceFoldersJson)listView.SelectedItems[0].Tag;
                 GetSpaceContent(oFolderJson.id);
-                PreParenIdList.Add(oFolderJson.parent);
+                PreParentIdList.Add(oFolderJson.parent);
             }
         }
 
         private void btnBack_Click(object sender, EventArgs e)
         {
-            int count = PreParenIdList.Count;
+            int count = PreParentIdList.Count;
             if (count == 0)
                 return;
-            GetSpaceContent(PreParenIdList[count - 1]);
-            PreParenIdList.RemoveAt(count - 1);
+            GetSpaceContent(PreParentIdList[count - 1]);
+            PreParentIdList.RemoveAt(count - 1);
         }
 
         private void SpacelistView_MouseClick(object sender, MouseEventArgs e)
@@ -181,28 +181,26 @@ namespace MIROVIA.CalriNex.QuickPass
         {
             SpacelistView.MultiSelect = false;
 
-            var FileJson = (SpaceFilesJson)SpacelistView.SelectedItems[0].Tag;
-            string fileName = "";
-            string id = "";
+            var fileJson = (SpaceFilesJson)SpacelistView.SelectedItems[0].Tag;
+            string folderPath = "";
+            string file = "";
             if (SpacelistView.SelectedItems[0].ImageIndex == 0)
                 return;
-            FolderBrowserDialog aa = new FolderBrowserDialog();
-            aa.Description = "请选择下载路径";
-            if (aa.ShowDialog() == DialogResult.OK)
+            FolderBrowserDialog folderDialog = new FolderBrowserDialog();
+            folderDialog.Description = "请选择下载路径";
+            if (folderDialog.ShowDialog() == DialogResult.OK)
             {
-                var fileNameWithSuffix = SpacelistView.SelectedItems[0].Text;
-                fileName = aa.SelectedPath.ToString() + @"\";
-                id = FileJson.file;
-                var fileID = FileJson.id;
+                folderPath = folderDialog.SelectedPath + @"\";
+                file = fileJson.file;
             } 
-            HttpDownloader DownUtil = new HttpDownloader();
-            if (!string.IsNullOrEmpty(fileName) && !string.IsNullOrEmpty(id))
+            HttpDownloader downloader = new HttpDownloader();
+            if (!string.IsNullOrEmpty(folderPath) && !string.IsNullOrEmpty(file))
             {
-                string err = DownUtil.Down(id, fileName);
+                string err = downloader.Down(file, folderPath);
                 if (string.IsNullOrEmpty(err))
                 {
                     DBManager dbManager = new DBManager();
-                    if (dbManager.AddSpaceDownload(CurOnlinId, FileJson).Equals(string.Empty))
+                    if (dbManager.AddSpaceDownload(CurOnlineId, fileJson).Equals(string.Empty))
                     {
                         MessageBox.Show("下载成功！");
                         return;
@@ -241,7 +239,7 @@ namespace MIROVIA.CalriNex.QuickPass
         {
             SpaceDownlistView.Clear();
             DBManager db = new DBManager();
-            List<SpaceFilesJson> filesList = db.GetSpaceDownloadList(CurOnlinId);
+            List<SpaceFilesJson> filesList = db.GetSpaceDownloadList(CurOnlineId);
             ShowFiles(filesList, SpaceDownlistView);
         }
 

@@ -27,7 +27,7 @@ namespace MIROVIA.CalriNex.QuickPass
                 up.SetFieldValue("modelfile", new FileInfo(model.FileName).Name, "application/octet-stream", modelbuf);//设置模型文件
             }
             string res;
-            if (up.Upload(Utility.GetTestSerPath() + "quickpass/upload", out res))
+            if (up.Upload(Utility.GetServerPath() + "quickpass/upload", out res))
             {
                 if (res.StartsWith("OK"))
                 {

@@ -6,8 +6,8 @@ namespace MIROVIA.CalriNex.QuickPass
 {
     public partial class QQForm : Form
     {
-        ArrayList addressList = new ArrayList();
-        ArrayList addressList2 = new ArrayList();
+        ArrayList navigatingUrls = new ArrayList();
+        ArrayList navigatedUrls = new ArrayList();
 
         private string app_id = "YOUR_QQ_APP_ID";
         private string app_secret = "YOUR_QQ_APP_SECRET";
@@ -43,7 +43,7 @@ namespace MIROVIA.CalriNex.QuickPass
                 Uri.EscapeDataString(devices ?? string.Empty),
                 Uri.EscapeDataString(loginUser.nickname ?? string.Empty),
                 Uri.EscapeDataString(loginUser.figureurl ?? string.Empty));
-            string webJsonResult = PostData.HttpPost(Utility.GetTestSerPath() + "login", strParam);
+            string webJsonResult = PostData.HttpPost(Utility.GetServerPath() + "login", strParam);
             if (string.IsNullOrEmpty(webJsonResult))
                 return;
             LoginJson loginJson = JsonHelper.ParseFromJson<LoginJson>(webJsonResult);
@@ -78,7 +78,7 @@ namespace MIROVIA.CalriNex.QuickPass
         //获取授权码
         protected string Get_AuthorizationCode()
         {
-            string url = addressList2[3].ToString();
+            string url = navigatedUrls[3].ToString();
             if (string.IsNullOrEmpty(url))
             {
                 return null;
@@ -108,7 +108,7 @@ namespace MIROVIA.CalriNex.QuickPass
         {
             string url = "";
 
-            foreach (string s in addressList2)
+            foreach (string s in navigatedUrls)
             {
                 if (s.Contains("access_token"))
                 {
@@ -156,13 +156,13 @@ namespace MIROVIA.CalriNex.QuickPass
         private void webBrowser_QQ_Navigating(object sender, WebBrowserNavigatingEventArgs e)
         {
             string url = e.Url.ToString();
-            addressList.Add(url);
+            navigatingUrls.Add(url);
         }
 
         private void webBrowser_QQ_Navigated(object sender, WebBrowserNavigatedEventArgs e)
         {
             string url = e.Url.ToString();
-            addressList2.Add(url);
+            navigatedUrls.Add(url);
         }
 
 

@@ -35,7 +35,7 @@ namespace MIROVIA.CalriNex.QuickPass
             up.SetFieldValue("folder_id", "0");
             up.SetFieldValue("file", Path.GetFileName(txtFile.Text), "application/octet-stream", File.ReadAllBytes(txtFile.Text));
             string res;
-            if (!up.Upload(Utility.GetTestSerPath() + "space/uploadFile", out res))
+            if (!up.Upload(Utility.GetServerPath() + "space/uploadFile", out res))
             {
                 lblResult.Text = res;
                 return;

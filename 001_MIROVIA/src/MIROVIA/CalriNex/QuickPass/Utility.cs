@@ -16,7 +16,7 @@ namespace MIROVIA.CalriNex.QuickPass
             settings = ConfigurationManager.OpenExeConfiguration(typeof(Utility).Assembly.Location).AppSettings.Settings;
         }
 
-        public static string GetTestSerPath()
+        public static string GetServerPath()
         {
             return GetSetting("ServerPath");
         }
