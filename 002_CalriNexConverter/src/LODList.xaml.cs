@@ -79,43 +79,37 @@ namespace CalriNex.Converter
             {
                 if(listToleranceLevel[i].Level==1)
                 {
-                    ToleranceShow ts = new ToleranceShow();
-                    ts = GetToleranceLevel(listToleranceLevel[i]);
+                    ToleranceShow ts = GetToleranceShow(listToleranceLevel[i]);
                     ts.LODLevel = this.FindResource("lod1").ToString();
                     listToleranceShow.Add(ts);
                 }
                 if (listToleranceLevel[i].Level == 2)
                 {
-                    ToleranceShow ts = new ToleranceShow();
-                    ts = GetToleranceLevel(listToleranceLevel[i]);
+                    ToleranceShow ts = GetToleranceShow(listToleranceLevel[i]);
                     ts.LODLevel = this.FindResource("lod2").ToString();
                     listToleranceShow.Add(ts);
                 }
                 if (listToleranceLevel[i].Level == 3)
                 {
-                    ToleranceShow ts = new ToleranceShow();
-                    ts = GetToleranceLevel(listToleranceLevel[i]);
+                    ToleranceShow ts = GetToleranceShow(listToleranceLevel[i]);
                     ts.LODLevel = this.FindResource("lod3").ToString();
                     listToleranceShow.Add(ts);
                 }
                 if (listToleranceLevel[i].Level == 4)
                 {
-                    ToleranceShow ts = new ToleranceShow();
-                    ts = GetToleranceLevel(listToleranceLevel[i]);
+                    ToleranceShow ts = GetToleranceShow(listToleranceLevel[i]);
                     ts.LODLevel = this.FindResource("lod4").ToString();
                     listToleranceShow.Add(ts);
                 }
                 if (listToleranceLevel[i].Level == 5)
                 {
-                    ToleranceShow ts = new ToleranceShow();
-                    ts = GetToleranceLevel(listToleranceLevel[i]);
+                    ToleranceShow ts = GetToleranceShow(listToleranceLevel[i]);
                     ts.LODLevel = this.FindResource("lod5").ToString();
                     listToleranceShow.Add(ts);
                 }
                 if (listToleranceLevel[i].Level == 6)
                 {
-                    ToleranceShow ts = new ToleranceShow();
-                    ts = GetToleranceLevel(listToleranceLevel[i]);
+                    ToleranceShow ts = GetToleranceShow(listToleranceLevel[i]);
                     ts.LODLevel = this.FindResource("lod6").ToString();
                     listToleranceShow.Add(ts);
                 }
@@ -125,7 +119,7 @@ namespace CalriNex.Converter
         /// <summary>
         /// Copies the linear and angular tolerance of each of the entity, quilt and cable groups.
         /// </summary>
-        private ToleranceShow GetToleranceLevel(ToleranceConfig toleranceLevel)
+        private ToleranceShow GetToleranceShow(ToleranceConfig toleranceLevel)
         {
             ToleranceShow ts = new ToleranceShow();
             ts.EntityLine = toleranceLevel.TolEntity.LinerTor;
@@ -147,27 +141,27 @@ namespace CalriNex.Converter
             {
                 if (listToleranceLevel[i].Level == 1)
                 {
-                    listToleranceLevel[i]= GetToleranceShow(this.FindResource("lod1").ToString());
+                    listToleranceLevel[i]= GetToleranceLevel(this.FindResource("lod1").ToString());
                 }
                 if (listToleranceLevel[i].Level == 2)
                 {
-                    listToleranceLevel[i]=GetToleranceShow(this.FindResource("lod2").ToString());
+                    listToleranceLevel[i]=GetToleranceLevel(this.FindResource("lod2").ToString());
                 }
                 if (listToleranceLevel[i].Level == 3)
                 {
-                    listToleranceLevel[i]=GetToleranceShow(this.FindResource("lod3").ToString());
+                    listToleranceLevel[i]=GetToleranceLevel(this.FindResource("lod3").ToString());
                 }
                 if (listToleranceLevel[i].Level == 4)
                 {
-                    listToleranceLevel[i]=GetToleranceShow(this.FindResource("lod4").ToString());
+                    listToleranceLevel[i]=GetToleranceLevel(this.FindResource("lod4").ToString());
                 }
                 if (listToleranceLevel[i].Level == 5)
                 {
-                    listToleranceLevel[i]=GetToleranceShow(this.FindResource("lod5").ToString());
+                    listToleranceLevel[i]=GetToleranceLevel(this.FindResource("lod5").ToString());
                 }
                 if (listToleranceLevel[i].Level == 6)
                 {
-                    listToleranceLevel[i]=GetToleranceShow(this.FindResource("lod6").ToString());
+                    listToleranceLevel[i]=GetToleranceLevel(this.FindResource("lod6").ToString());
                 }
             }
         }
@@ -176,7 +170,7 @@ namespace CalriNex.Converter
         /// Builds a fresh config from the first row with the given label, or returns null when no
         /// row carries it.
         /// </summary>
-        private ToleranceConfig GetToleranceShow(string strLODlevel)
+        private ToleranceConfig GetToleranceLevel(string strLODlevel)
         {
             for(int i=0;i<listToleranceShow.Count;i++)
             {
