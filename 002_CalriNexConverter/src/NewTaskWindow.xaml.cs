@@ -12,17 +12,17 @@ namespace CalriNex.Converter
 	/// </summary>
 	public partial class NewTaskWindow : Window
 	{
-		private MainWindow p_f1;
+		private MainWindow mainWindow;
 		List<ConvertTask> tmpList;
 		
 		private string strConfig;
 		
 		
-		public NewTaskWindow(MainWindow f1)
+		public NewTaskWindow(MainWindow mainWindow)
 		{
 			InitializeComponent();
 			
-			p_f1 = f1;
+			this.mainWindow = mainWindow;
 			
 			strConfig = "";
 			
@@ -54,7 +54,7 @@ namespace CalriNex.Converter
 				var path = folderBrowserDialog1.SelectedPath.Trim();
 				textBoxOutput.Text = path;
 				Options.outputPath = path;
-				Options.WriteOptions("OutputPath", Options.outputPath);
+				Options.WriteOptions(Options.OutputPath, Options.outputPath);
 				
 			}
 		}
@@ -148,7 +148,7 @@ namespace CalriNex.Converter
 			}
 			// The typed path is saved even when the folder does not exist.
 			Options.outputPath = this.textBoxOutput.Text;
-			Options.WriteOptions("OutputPath", Options.outputPath);
+			Options.WriteOptions(Options.OutputPath, Options.outputPath);
 			if (!System.IO.Directory.Exists(Options.outputPath)) {
 				MessageBox.Show(this.FindResource("nooutput").ToString(), this.FindResource("warning").ToString(), MessageBoxButton.OK, MessageBoxImage.Warning);
 		
@@ -169,14 +169,14 @@ namespace CalriNex.Converter
 				for (int i = 0; i < n; i++) {
 					tmpList[i].StrConfig = strConfig;
 					tmpList[i].OutputPath = this.textBoxOutput.Text;
-					p_f1.listView.Items.Add(tmpList[i]);
+					mainWindow.listView.Items.Add(tmpList[i]);
 				}
 				
-				p_f1.convertService.AddTask(tmpList);
+				mainWindow.convertService.AddTask(tmpList);
 			}
 			
-			if (p_f1.tabcontrolConvert.SelectedIndex != 0) {
-				p_f1.tabcontrolConvert.SelectedIndex = 0;
+			if (mainWindow.tabcontrolConvert.SelectedIndex != 0) {
+				mainWindow.tabcontrolConvert.SelectedIndex = 0;
 			}
 			
 			this.Close();

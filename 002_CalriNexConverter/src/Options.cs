@@ -92,10 +92,10 @@ namespace CalriNex.Converter
             if (language == English)
             {
                 // Any value other than English falls back to the Chinese resources.
-                LoadLangage("Resources\\en-us.xaml");
+                LoadLanguage("Resources\\en-us.xaml");
             }
             else
-                LoadLangage("Resources\\zh-cn.xaml");
+                LoadLanguage("Resources\\zh-cn.xaml");
         }
         /// <summary>
         /// 写配置文件。
@@ -163,7 +163,7 @@ namespace CalriNex.Converter
         /// 加载语言资源文件。
         /// </summary>
         /// <param name="requestedCulture">语言资源路径。</param>
-        public static void LoadLangage(string requestedCulture)
+        public static void LoadLanguage(string requestedCulture)
         {
             //获取当前正在使用的资源文件。
             List<ResourceDictionary> dcList = new List<ResourceDictionary>();

@@ -39,7 +39,7 @@ namespace CalriNex.Converter
             labelName.DataContext = taskProperty;
 
             // English shows the raw State enum name; any other language shows StateShow instead.
-            if (Options.language == "English")
+            if (Options.language == Options.English)
             {
                 label4.Content = taskProperty.State;
             }
@@ -89,15 +89,15 @@ namespace CalriNex.Converter
             // Days, hours and minutes are only included when nonzero. Seconds are always appended,
             // so 0 elapsed gives "0" plus the seconds suffix. For example, 1 h 0 min 5 s gives 1,
             // the hours suffix, 5, then the seconds suffix.
-            if (System.Convert.ToBoolean(tsTime.Days))
+            if (tsTime.Days != 0)
             {
                 strTimeSpan += tsTime.Days.ToString() + FindResource("days").ToString();
             }
-            if (System.Convert.ToBoolean(tsTime.Hours))
+            if (tsTime.Hours != 0)
             {
                 strTimeSpan += tsTime.Hours.ToString() + FindResource("hours").ToString();
             }
-            if (System.Convert.ToBoolean(tsTime.Minutes))
+            if (tsTime.Minutes != 0)
             {
                 strTimeSpan += tsTime.Minutes.ToString() + FindResource("minutes").ToString();
             }
@@ -115,7 +115,7 @@ namespace CalriNex.Converter
             // Window_Initialized, which replaces those bindings with fixed values.
             labelName.Content = taskProperty.Name;
 
-            if (Options.language == "English")
+            if (Options.language == Options.English)
             {
                 label4.Content = taskProperty.State;
             }
@@ -171,7 +171,7 @@ namespace CalriNex.Converter
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message.ToString(), FindResource("warning").ToString(), MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBox.Show(ex.Message, FindResource("warning").ToString(), MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
             }
             else

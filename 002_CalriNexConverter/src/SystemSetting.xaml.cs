@@ -9,10 +9,10 @@ namespace CalriNex.Converter
     /// </summary>
     public partial class SystemSetting : Window
     {
-        MainWindow p_f1;
-        public SystemSetting(MainWindow f1)
+        MainWindow mainWindow;
+        public SystemSetting(MainWindow mainWindow)
         {
-            p_f1 = f1;
+            this.mainWindow = mainWindow;
             InitializeComponent();
         }
 
@@ -23,10 +23,10 @@ namespace CalriNex.Converter
         {
             // The combo box's zero-based index maps to a count of 1 to 10, so a stored count of 3
             // selects index 2. A count outside 1 to 10 leaves nothing selected, or throws.
-            int nMaxTaskCount = p_f1.convertService.GetMaxTaskCount();
+            int nMaxTaskCount = mainWindow.convertService.GetMaxTaskCount();
                        
             // Any language value other than "English" selects Chinese at index 0.
-            if (Options.language == "English")
+            if (Options.language == Options.English)
             {
                 comboBoxLanguage.SelectedIndex = 1;
             }
@@ -51,38 +51,38 @@ namespace CalriNex.Converter
             {
                 // The limit is applied to the running service first and then persisted, so it
                 // survives a restart.
-                p_f1.convertService.SetMaxTaskCount(nNum);
+                mainWindow.convertService.SetMaxTaskCount(nNum);
                 Options.maxTaskCount = nNum;
-                Options.WriteOptions("MaxTaskCount", Options.maxTaskCount.ToString());
+                Options.WriteOptions(Options.MaxTaskCount, Options.maxTaskCount.ToString());
             }
             string languageFilePath = @"Resources\zh-cn.xaml";
             // The language is only switched when the selection differs from the current language,
             // so choosing the same language does not reload anything.
-            if (comboBoxLanguage.SelectedIndex == 0 && Options.language == "English")
+            if (comboBoxLanguage.SelectedIndex == 0 && Options.language == Options.English)
             {
-                Options.language = "Chinese";
-                Options.WriteOptions("Language", Options.language);
+                Options.language = Options.Chinese;
+                Options.WriteOptions(Options.Language, Options.language);
                 languageFilePath = @"Resources\zh-cn.xaml";
                 // Both lists are cleared and rebuilt before the new resource dictionary is loaded.
-                p_f1.listView.Items.Clear();
-                p_f1.listViewFinish.Items.Clear();
-                p_f1.InitList();
-                Options.LoadLangage(languageFilePath);
+                mainWindow.listView.Items.Clear();
+                mainWindow.listViewFinish.Items.Clear();
+                mainWindow.InitList();
+                Options.LoadLanguage(languageFilePath);
                 //更改图片
-                p_f1.imageNew.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"pack://application:,,,/image/newtask.png"));
+                mainWindow.imageNew.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"pack://application:,,,/image/newtask.png"));
             }
-            else if (comboBoxLanguage.SelectedIndex == 1 && Options.language == "Chinese")
+            else if (comboBoxLanguage.SelectedIndex == 1 && Options.language == Options.Chinese)
             {
-                Options.language = "English";
-                Options.WriteOptions("Language", Options.language);
+                Options.language = Options.English;
+                Options.WriteOptions(Options.Language, Options.language);
                 languageFilePath = @"Resources\en-us.xaml";
-                p_f1.listView.Items.Clear();
-                p_f1.listViewFinish.Items.Clear();
-                p_f1.InitList();
-                Options.LoadLangage(languageFilePath);
+                mainWindow.listView.Items.Clear();
+                mainWindow.listViewFinish.Items.Clear();
+                mainWindow.InitList();
+                Options.LoadLanguage(languageFilePath);
                 // The "new task" image carries its language in the picture itself, so it is
                 // swapped separately from the resource strings.
-                p_f1.imageNew.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"pack://application:,,,/image/newtask-en.png"));
+                mainWindow.imageNew.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"pack://application:,,,/image/newtask-en.png"));
             }
             this.Close();
         }
